@@ -28,13 +28,13 @@ public class ClearPrefab : MonoBehaviour
         switch (data_.Type)
         {
             case "RECORD":
-                // RECORD compares against the previous run's score, while ACCRUE uses the best
-                // score, not the accrued one.
+                // RECORD compares against the previous run's score, ACCRUE against the accumulated
+                // score.
                 m_DescText.text = DataManager.GetInstance.m_UserData.m_beforeScore + " / " + data.Value;
                 break;
 
             case "ACCRUE":
-                m_DescText.text = DataManager.GetInstance.m_UserData.m_BestScore + " / " + data.Value;
+                m_DescText.text = DataManager.GetInstance.m_UserData.m_AccureScore + " / " + data.Value;
                 break;
 
             case "COIN_EAMING":
@@ -74,7 +74,7 @@ public class ClearPrefab : MonoBehaviour
                     break;
 
                 case "ACCRUE":
-                    if (DataManager.GetInstance.m_UserData.m_BestScore >= long.Parse(data_.Value))
+                    if (DataManager.GetInstance.m_UserData.m_AccureScore >= long.Parse(data_.Value))
                     {
                         eClearType = EnumKind.QuestClearType.CLEAR;
                     }

@@ -97,14 +97,13 @@ public class UI_Board : MonoBehaviour
         m_TermObj.SetActive(false);
         m_HelpObj.SetActive(false);
         m_PrivacyObj.SetActive(false);
-        // m_MyInfoTextImage is not turned off here, so after a MYINFO open it stays active on
-        // later opens.
         Myinfo.SetActive(false);
 
         m_TermTextImage.gameObject.SetActive(false);
         m_ReviewTextImage.gameObject.SetActive(false);
         m_InfTextImage.gameObject.SetActive(false);
         m_HelpTextImage.gameObject.SetActive(false);
+        m_MyInfoTextImage.gameObject.SetActive(false);
         //닫은다음 활성화 종료
         this.gameObject.SetActive(false);
     }

@@ -547,8 +547,9 @@ public class UI_GameOver : MonoBehaviour
       int selectNum = Random.Range(0, maxRate + 1);
       int rateCount = 0;
 
-      // The first entry whose running total reaches selectNum is chosen. If the list is empty or
-      // every rate is zero, the loop still leaves m_AdverFlag at whatever value it already had.
+      // The first entry whose running total reaches selectNum is chosen. The flag is cleared
+      // first, so only a POPUP drawn for this game over shows the video button.
+      m_AdverFlag = false;
       for (int i = 0; i < list.Count; i++)
       {
          rateCount += list[i].Rate;

@@ -178,11 +178,12 @@ public class UI_Main : MonoBehaviour {
         }
         RPGSoundManager.Instance.PlayUISound((int)RPGSoundManager.eUIValue.OPENCLOSE);
 
-        // Intro 0 means the intro has not been seen yet. It opens in GAME mode and the counter is
-        // saved as 1, so later starts go straight to the run.
+        // Intro 0 means the intro has not been seen yet. It opens in Start_Intro mode, which starts
+        // the run when the intro ends, and the counter is saved as 1, so later starts go straight
+        // to the run.
         if (Intro == 0)
         {
-            UIManager.GetInstance.m_Intro.Open(EnumKind.IntroOpenState.GAME);
+            UIManager.GetInstance.m_Intro.Open(EnumKind.IntroOpenState.Start_Intro);
             Intro++;
             PlayerPrefs.SetInt("Intro", Intro);
         }

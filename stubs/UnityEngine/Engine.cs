@@ -48,9 +48,17 @@ namespace UnityEngine
             return found;
         }
 
+        static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+
         internal static void Send(MonoBehaviour target, string message)
         {
-            MethodInfo method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            string key = target.GetType().FullName + "." + message;
+            MethodInfo method;
+            if (!s_Methods.TryGetValue(key, out method))
+            {
+                method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                s_Methods[key] = method;
+            }
             if (method != null) method.Invoke(target, null);
         }
 

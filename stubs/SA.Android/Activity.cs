@@ -25,7 +25,7 @@ namespace SA.Android.App
 
         public void StartActivity(SA.Android.Content.AN_Intent intent)
         {
-            Console.WriteLine("[activity] " + intent.Action + " " + intent.Data);
+            Console.WriteLine("[activity] " + intent.Action + " " + intent.Data.OriginalString);
         }
     }
 }

@@ -89,6 +89,16 @@ static class Game
         Run("wait 2");
     }
 
+    // Lays an item on a block of the run as the road does.
+    public static void PutItem(Object_Road road, string name)
+    {
+        var items = (Dictionary<Object_Road, GameObject>)typeof(GameManager).GetField("m_ItemObjList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameManager.GetInstance);
+        if (items.ContainsKey(road)) UnityEngine.Object.Destroy(items[road]);
+        GameObject item = UnityEngine.Object.Instantiate(Resources.Load("Prefab/Item/" + name) as GameObject);
+        item.transform.SetParent(road.transform);
+        items[road] = item;
+    }
+
     public static string Capture(params string[] commands)
     {
         TextWriter old = Console.Out;

@@ -183,7 +183,14 @@ public static class Scene
         }
         ParameterInfo[] parameters = info.GetParameters();
         object[] args = parameters.Length == 0 ? null : new[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
-        info.Invoke(found[index], args);
+        try
+        {
+            info.Invoke(found[index], args);
+        }
+        catch (TargetInvocationException error)
+        {
+            Console.WriteLine("error: " + error.InnerException);
+        }
     }
 
     // Each active window, then indented each active object under it, with its text.
@@ -192,7 +199,8 @@ public static class Scene
         var text = new StringBuilder();
         foreach (GameObject root in Engine.Roots)
         {
-            if (!root.activeSelf || !Windows.Any(w => root.GetComponent<MonoBehaviour>() != null && w.IsInstanceOfType(root.GetComponent<MonoBehaviour>()))) continue;
+            MonoBehaviour window = root.GetComponent<MonoBehaviour>();
+            if (!root.activeSelf || window == null || !Windows.Contains(window.GetType())) continue;
             text.AppendLine(root.name);
             ShowChildren(root.transform, 1, text);
         }

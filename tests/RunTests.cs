@@ -35,6 +35,7 @@ public class RunTests
     public void TheFirstStartPlaysTheIntroThenARunThatEndsWithoutTaps()
     {
         Game.Start();
+        UnityEngine.Random.InitState(6);
         Game.Run("click UI_Main GameStartClick", "click UI_Intro Intro1Click", "click UI_Intro Intro2Click");
         string shown = Game.Show();
         Assert.StartsWith("UI_Game\n", shown);

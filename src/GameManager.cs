@@ -106,6 +106,15 @@ public class GameManager : MonoBehaviour
         m_WingUse = m_RocketUse = m_LadderUse = false;
         user_.Save();
 
+        // 메인 화면의 선택 표시도 해제
+        UI_Main main_ = UIManager.GetInstance.m_Main;
+        main_.m_SelectWingImg.gameObject.SetActive(false);
+        main_.m_SelectRocketImg.gameObject.SetActive(false);
+        main_.m_SelectLadderImg.gameObject.SetActive(false);
+        main_.m_WingImg.gameObject.SetActive(true);
+        main_.m_RocketImg.gameObject.SetActive(true);
+        main_.m_LadderImg.gameObject.SetActive(true);
+
         m_Current = 0;
         m_NextIndex = 0;
         m_MoveTime = 0.0f;

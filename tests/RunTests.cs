@@ -108,6 +108,7 @@ public class RunTests
             Assert.Equal(0, booster == "Wing" ? Game.User.m_WingCount : Game.User.m_RocketCount);
             Assert.Equal(1, Game.User.m_AccureItemUse);
             Assert.False(GameManager.GetInstance.m_WingUse || GameManager.GetInstance.m_RocketUse);
+            Assert.False(Game.UI.m_Main.m_SelectWingImg.gameObject.activeSelf || Game.UI.m_Main.m_SelectRocketImg.gameObject.activeSelf);
 
             Game.Run("wait " + (blocks / data.Speed - 0.2f).ToString(System.Globalization.CultureInfo.InvariantCulture));
             Assert.True(Game.UI.m_Game.gameObject.activeSelf);

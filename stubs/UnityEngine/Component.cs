@@ -52,8 +52,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get { return m_Parent; } }
-
         // The parent's position plus the local one; rotation and scale are not applied.
         public Vector3 position
         {

@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return m_Active && (transform.m_Parent == null || transform.m_Parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)

@@ -45,7 +45,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Vector3 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
-        public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
@@ -68,7 +67,7 @@ namespace UnityEngine
             this.a = a;
         }
 
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
+        internal static Color white { get { return new Color(1, 1, 1, 1); } }
     }
 
     public static class Mathf

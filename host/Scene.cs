@@ -62,6 +62,7 @@ public static class Scene
             model.transform.SetParent(main.m_CharImgGroup.transform);
             model.SetActive(first);
             first = false;
+            Prefab("Prefab/Character/" + row.GetProperty("resourcesid").GetString(), null);
         }
         owners.OfType<UI_GameOver>().First().m_VideoBtn.gameObject.AddComponent<BoxDirect>();
 
@@ -72,7 +73,6 @@ public static class Scene
         }
         GameObject road = Prefab("Prefab/Game/Road", typeof(Object_Road));
         foreach (GameObject block in road.GetComponent<Object_Road>().m_NormalBlock) block.AddComponent<BoxCollider>();
-        foreach (JsonElement row in Sheet("chardata")) Prefab("Prefab/Character/" + row.GetProperty("resourcesid").GetString(), null);
         foreach (JsonElement row in Sheet("itemdata")) Prefab("Prefab/Item/" + row.GetProperty("Name").GetString(), null);
 
         foreach (MonoBehaviour each in Engine.SceneBehaviours(false)) Engine.Send(each, "Awake");

@@ -48,11 +48,11 @@ namespace UnityEngine
             return found;
         }
 
-        static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
 
         internal static void Send(MonoBehaviour target, string message)
         {
-            string key = target.GetType().FullName + "." + message;
+            var key = (target.GetType(), message);
             MethodInfo method;
             if (!s_Methods.TryGetValue(key, out method))
             {

@@ -193,7 +193,9 @@ public static class Scene
         }
     }
 
-    // Each active window, then indented each active object under it, with its text.
+    // Each active window, then indented each active object under it, with its text; then the road
+    // that Unity would draw: each laid block by index, the side a control block stands off its
+    // place, and the item lying on it.
     public static string Show()
     {
         var text = new StringBuilder();
@@ -203,6 +205,24 @@ public static class Scene
             if (!root.activeSelf || window == null || !Windows.Contains(window.GetType())) continue;
             text.AppendLine(root.name);
             ShowChildren(root.transform, 1, text);
+        }
+        List<Object_Road> road = Engine.Roots.Where(r => r.activeSelf).Select(r => r.GetComponent<Object_Road>())
+            .Where(r => r != null).OrderBy(r => r.m_Index).ToList();
+        if (road.Count > 0) text.AppendLine("Road");
+        foreach (Object_Road block in road)
+        {
+            text.Append("  ").Append(block.m_Index);
+            if (block.m_isControl)
+            {
+                float x = block.m_ControlBlock.First(b => b.activeSelf).transform.position.x;
+                text.Append(" control ").Append(x > block.GetPosition().x ? "right" : "left");
+            }
+            for (int i = 0; i < block.transform.childCount; i++)
+            {
+                string name = block.transform.GetChild(i).gameObject.name;
+                if (name.EndsWith("(Clone)")) text.Append(' ').Append(RPGCommon.RPGDefine.ItemObjectNameToSheetName(name));
+            }
+            text.AppendLine();
         }
         return text.ToString();
     }

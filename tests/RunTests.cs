@@ -17,6 +17,9 @@ public class RunTests
         Game.Start();
         Game.StartRun(7);
         Assert.True(Game.UI.m_Game.gameObject.activeSelf);
+        Object_Road ahead = Game.Road().First(r => r.m_isControl);
+        string side = ahead.m_ControlBlock.First(b => b.activeSelf).transform.position.x > ahead.GetPosition().x ? "right" : "left";
+        Assert.Matches("\nRoad\n(  \\d+.*\n)*  " + ahead.m_Index + " control " + side + "\n", Game.Show());
 
         Game.PlayWell(12);
         Assert.True(Game.UI.m_Game.gameObject.activeSelf);

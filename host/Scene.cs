@@ -206,8 +206,7 @@ public static class Scene
             text.AppendLine(root.name);
             ShowChildren(root.transform, 1, text);
         }
-        List<Object_Road> road = Engine.Roots.Where(r => r.activeSelf).Select(r => r.GetComponent<Object_Road>())
-            .Where(r => r != null).OrderBy(r => r.m_Index).ToList();
+        List<Object_Road> road = Road();
         if (road.Count > 0) text.AppendLine("Road");
         foreach (Object_Road block in road)
         {
@@ -225,6 +224,12 @@ public static class Scene
             text.AppendLine();
         }
         return text.ToString();
+    }
+
+    // The run's laid blocks in road order.
+    public static List<Object_Road> Road()
+    {
+        return Engine.SceneBehaviours(true).OfType<Object_Road>().OrderBy(r => r.m_Index).ToList();
     }
 
     static void ShowChildren(Transform parent, int depth, StringBuilder text)

@@ -52,7 +52,7 @@ static class Game
     // The road's blocks in their order.
     public static List<Object_Road> Road()
     {
-        return Active<Object_Road>().OrderBy(r => r.m_Index).ToList();
+        return Scene.Road();
     }
 
     // Starts a run from the main screen (the intro already seen) and the first tap.

@@ -101,13 +101,6 @@ public class MarketPrefab : MonoBehaviour
     {
         RPGSoundManager.Instance.PlayUISound(1);
 
-        // 재화보다 가격이 비쌀경우
-        if (m_Data.Price > DataManager.GetInstance.m_UserData.m_Gold)
-        {
-            UIManager.GetInstance.m_Message.Open(DataManager.GetInstance.GetSheetText(602));
-            return;
-        }
-
         // 강화블럭 이미 최대일 경우
         if (m_Data.Name == "ITEM_08")
         {
@@ -115,6 +108,13 @@ public class MarketPrefab : MonoBehaviour
             {
                 return;
             }
+        }
+
+        // 재화보다 가격이 비쌀경우
+        if (m_Data.Price > DataManager.GetInstance.m_UserData.m_Gold)
+        {
+            UIManager.GetInstance.m_Message.Open(DataManager.GetInstance.GetSheetText(602));
+            return;
         }
 
         //호출 인자 데이터 넣기

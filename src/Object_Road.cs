@@ -140,6 +140,8 @@ public class Object_Road : MonoBehaviour
 
         //생성포지션 설정
         m_Object.transform.localPosition = (count_ == 0) ? new Vector3(-5.0f, 0.0f, 5.0f) : SetPosPattern(beforeobj_,controldirect_);
+        // The first block stores its start as well, so the next block builds on it via GetPosition.
+        m_NormalPos = m_Object.transform.localPosition;
 
         // 방향에 따른 회전값 설정
         m_Object.transform.localEulerAngles = (m_RoadDirect == EnumKind.RoadDirect.LEFT) ? LEFTROTATION : RIGHTROTATION;
@@ -464,6 +466,7 @@ public class Object_Road : MonoBehaviour
         // position is never shown.
         BlockActiveOnOff(false);
         m_isControl = false;
+        m_Effect.SetActive(!m_isControl);
     }
 
     //일반블럭 비활성화

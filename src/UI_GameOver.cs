@@ -126,10 +126,13 @@ public class UI_GameOver : MonoBehaviour
    {
 
 		// Texts switched by AdCallBack on an earlier game over are put back to their pre-ad state.
-		if(m_TextAfterAd.activeInHierarchy)
+		// The window itself is still off here, so the after-ad text is checked by its own state.
+		if(m_TextAfterAd.activeSelf)
 		{
 			m_TextAfterAd.gameObject.SetActive(false);
 		}
+		m_VideoResultText.gameObject.SetActive(false);
+		m_VideoCoinImg.gameObject.SetActive(false);
 
 		if(!m_TextVideoExplain.gameObject.activeInHierarchy)
 		{

@@ -17,7 +17,9 @@ public class UI_Message : MonoBehaviour
         // Every message starts fully opaque, so a repeated message never begins half faded.
         m_Image.color = new Color(0, 0, 0, 1f);       
         m_MessageText.color = new Color(1, 1, 1, 1f);
-        // The message holds for 0.5 s, then Direct fades it out.
+        // The message holds for 0.5 s, then Direct fades it out; a fade still running from an
+        // earlier message is stopped first.
+        StopAllCoroutines();
         StartCoroutine(Time());
     }
 

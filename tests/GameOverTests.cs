@@ -81,6 +81,9 @@ public class GameOverTests
         Game.Run("click UI_GameOver GoMain");
         Assert.Contains("m_GoldText: X  1,002", Game.Show());
         Assert.False(AdsManager.Instance.Watch);
+        Game.Run("click UI_Main GameStartClick", "tap left");
+        Game.PlayUntilOver();
+        Assert.DoesNotContain("m_TextAfterAd", Game.Show());
 
         Game.Restart();
         Assert.Equal(1002, Game.User.m_Gold);

@@ -38,6 +38,14 @@ namespace UnityEngine
             if (routine != null) routine.m_Done = true;
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine each in Engine.Coroutines)
+            {
+                if (each.m_Owner == this) each.m_Done = true;
+            }
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
